@@ -120,7 +120,7 @@ public class FBManager : MonoBehaviour {
 	
 	void DisplayEmail(IResult result)
 	{	
-		if(result.Error == null)
+		if(result.Error == null && result.ResultDictionary.ContainsKey("email"))
 		{
 			Debug.Log(result.ResultDictionary["email"].ToString());
 		}

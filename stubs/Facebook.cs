@@ -1,7 +1,8 @@
 // Stand-in for the Facebook SDK for Unity, a sign-in service. Profile (field to value) is the person who signs in;
-// while it is null, every dialog is cancelled.
+// while it is null, every dialog is cancelled. API results leave out a field it lacks.
 using System;
 using System.Collections.Generic;
+using System.Linq;
 
 namespace Facebook.Unity
 {
@@ -50,7 +51,6 @@ namespace Facebook.Unity
 
 		public static void ActivateApp ()
 		{
-			UnityEngine.Debug.Log ("FB app activated");
 		}
 
 		public static void LogInWithReadPermissions (IEnumerable<string> permissions, FacebookDelegate<ILoginResult> callback)
@@ -63,10 +63,10 @@ namespace Facebook.Unity
 		{
 			string field = query.Substring (query.IndexOf ("fields=") + 7);
 			Result result = new Result ();
-			if (IsLoggedIn && Profile.ContainsKey (field)) {
-				result.ResultDictionary = new Dictionary<string, object> { { field, Profile [field] } };
+			if (IsLoggedIn) {
+				result.ResultDictionary = Profile.Where (p => p.Key == field).ToDictionary (p => p.Key, p => (object)p.Value);
 			} else {
-				result.Error = "No " + field + " for this user";
+				result.Error = "Not logged in";
 			}
 			callback (result);
 		}

@@ -136,6 +136,8 @@ public class JobTests
 		Assert.Contains ("Ana\na@b.c", log.ToString ());
 		Assert.Equal ("Login", PlayerPrefs.GetString ("Yes"));
 		Assert.False (GameObject.Find ("FBLogin").activeSelf);
+		ana.Remove ("email");
+		fb.GetFBLogin ();
 	}
 
 	[Fact]
