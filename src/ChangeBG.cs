@@ -12,6 +12,6 @@ public class ChangeBG : MonoBehaviour {
 	public void SetBG()
 	{
 		// The integer overload returns 0 to 4, so allSprites needs at least five entries.
-		bg.GetComponent<SpriteRenderer>().sprite = allSprites [(int)Random.Range (0, 5)];
+		bg.GetComponent<SpriteRenderer>().sprite = allSprites [Random.Range (0, 5)];
 	}
 }
