@@ -104,7 +104,6 @@ public class ShopHandler : MonoBehaviour
 
 	public void UserClickOn(string _name)
 	{
-		int SelectedMaterial = PlayerPrefs.GetInt ("SelectedMaterial");
 		string Purchased = PlayerPrefs.GetString ("Purchased");
 		int Diamond = PlayerPrefs.GetInt ("Diamonds");
 
