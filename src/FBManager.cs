@@ -13,9 +13,7 @@ public class FBManager : MonoBehaviour {
 			PlayerPrefs.SetString ("Yes", "NotLogin");
 		}
 
-		string myN = PlayerPrefs.GetString ("Yes");
-
-		if (myN == "Login") 
+		if (PlayerPrefs.GetString ("Yes") == "Login") 
 		{
 			FB.Init(Initcallback, OnHideUnity);
 			FB.ActivateApp();
@@ -128,15 +126,14 @@ public class FBManager : MonoBehaviour {
 
 	public void InviteFriends()
 	{
-		FacebookDelegate<IAppInviteResult> callback = new FacebookDelegate<IAppInviteResult> (HandleInviteResult);
-		FB.Mobile.AppInvite (new System.Uri ("https://fb.me/APP_LINK_ID"), null, callback);
+		FB.Mobile.AppInvite (new System.Uri ("https://fb.me/APP_LINK_ID"), null, HandleInviteResult);
 	}
 
-	void HandleInviteResult(IAppInviteResult result1)
+	void HandleInviteResult(IAppInviteResult result)
 	{
 		// Any result not cancelled earns five diamonds; the balance is saved before the game
 		// controller is told.
-		if (result1.Cancelled.ToString () == "False") 
+		if (!result.Cancelled) 
 		{
 			int m=PlayerPrefs.GetInt("Diamonds");
 			m+=5;
