@@ -71,9 +71,9 @@ public class FBManager : MonoBehaviour {
 			// Print post identifier of the shared content
 						Debug.Log (result.PostId);
 
-			int m = PlayerPrefs.GetInt ("Diamonds");
-			m = m + 5;
-			PlayerPrefs.SetInt ("Diamonds", m);
+			int diamonds = PlayerPrefs.GetInt ("Diamonds");
+			diamonds = diamonds + 5;
+			PlayerPrefs.SetInt ("Diamonds", diamonds);
 			GameObject.FindGameObjectWithTag ("GC").GetComponent<gameScript> ().UseGetDiamond ();
 				} 
 		else 
@@ -135,9 +135,9 @@ public class FBManager : MonoBehaviour {
 		// controller is told.
 		if (!result.Cancelled) 
 		{
-			int m=PlayerPrefs.GetInt("Diamonds");
-			m+=5;
-			PlayerPrefs.SetInt("Diamonds",m);
+			int diamonds=PlayerPrefs.GetInt("Diamonds");
+			diamonds+=5;
+			PlayerPrefs.SetInt("Diamonds",diamonds);
 			GameObject.FindGameObjectWithTag("GC").GetComponent<gameScript>().UseGetDiamond();
 		}
 	}
