@@ -2,7 +2,6 @@
 // while it is null, every dialog is cancelled. API results leave out a field it lacks.
 using System;
 using System.Collections.Generic;
-using System.Linq;
 
 namespace Facebook.Unity
 {
@@ -64,7 +63,10 @@ namespace Facebook.Unity
 			string field = query.Substring (query.IndexOf ("fields=") + 7);
 			Result result = new Result ();
 			if (IsLoggedIn) {
-				result.ResultDictionary = Profile.Where (p => p.Key == field).ToDictionary (p => p.Key, p => (object)p.Value);
+				result.ResultDictionary = new Dictionary<string, object> ();
+				if (Profile.ContainsKey (field)) {
+					result.ResultDictionary [field] = Profile [field];
+				}
 			} else {
 				result.Error = "Not logged in";
 			}
